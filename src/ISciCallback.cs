@@ -1,0 +1,8 @@
+using System;
+
+namespace MileVia.Shared.GeneralInterfaces
+{
+	public interface ISciCallback
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace MileVia.Maestro.MaestroProjectInterfaces
+{
+	public interface IVariable
+	{
+	}
+}
