@@ -23,7 +23,7 @@ namespace MileVia.Maestro.MaestroRemoting
 
 		// Callback for the event. (OneWay attribute means return immediately.)
 		[System.Runtime.Remoting.Messaging.OneWay]
-		void EditDoneEventHandlerCallback()
+		public void EditDoneEventHandlerCallback()
 		{
 			if (_editDoneEventHandler != null)
 			{

@@ -51,15 +51,16 @@ namespace MileVia.Maestro.MaestroRemoting
 
 		/// <summary>
 		/// Loads the file only once per process; later calls keep the first document even if the
-		/// file changes.
+		/// file changes. A load that fails keeps nothing, so the next call tries again.
 		/// </summary>
 		public static void LoadClientConfigFile()
 		{
 			if (_xmlDocument == null)
 			{
-				_xmlDocument = new XmlDocument();
+				XmlDocument xmlDocument = new XmlDocument();
 				_clientConfigFile = GetConfigFile();
-				_xmlDocument.Load(_clientConfigFile);
+				xmlDocument.Load(_clientConfigFile);
+				_xmlDocument = xmlDocument;
 			}
 		}
 
